@@ -6,15 +6,12 @@ using System.Web.UI.WebControls;
 using System.Configuration;
 using System.Xml.Serialization;
 
-using Jalsano.ApplicationHelper;
-using Jalsano.ApplicationHelper.Exceptions;
 
 // Jalsano
 using Jalsano.Security;
 using Jalsano.WebLicense;
 
 //Web Security
-using Jalsano.Web.TDS.UserInterface;
 
 // TDS
 using Jalsano.TDS.BusinessObjects;

@@ -7,20 +7,13 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Data.SqlClient;
-using SaralTDSBLogic;
 using System.Resources;
-using Jalsano.Framework.Data;
-using Jalsano.Security.Authorization;
 using Jalsano;
-using Jalsano.Security.Cryptography;
-using Jalsano.WebDesign;
 using Jalsano.WebLicense;
 using Jalsano.Security;
 using log4net;
 using log4net.Config;
 using log4net.Repository.Hierarchy;
-using Microsoft.Security.Tools;
-using Jalsano.TDS.Facade;
 using Jalsano.TDS.BusinessObjects;
 
 ///<summary>
@@ -1123,7 +1116,7 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
         else if (e.Item.Value == "mnuLogOut")
         {
-            Response.Redirect("~/Authentication/Logout.aspx");
+            Response.Redirect("~/Authentication/LogOut.aspx");
        }
         //FORM 26QAA TD
         else if(e.Item.Value=="mnuForm26QAATD")

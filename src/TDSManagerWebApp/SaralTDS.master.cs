@@ -9,9 +9,8 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using Jalsano.TDS.BusinessObjects;
-using Jalsano.ApplicationHelper;
+using static Jalsano.ApplicationHelper;
 using Jalsano.WebLicense;
-using Jalsano.TDS.Facade;
 using Jalsano.Framework;
 
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
@@ -76,18 +75,18 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 F24.ChildItems.Remove(mnuDedDetailsF1624Report);
             }
         }
-        MenuItem menuAdmin;
+        MenuItem menuAdministration;
         MenuItem menuUserRoles;
 
         if (!SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsSuperAdmin || !Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Access.AdminSettings])
         {
-            menuAdmin = mnuTDS.FindItem("mnuAdministration");
+            menuAdministration = mnuTDS.FindItem("mnuAdministration");
             menuUserRoles = mnuTDS.FindItem("mnuAdministration/mnuUserRoles");
-            if (!Convert.IsDBNull(menuAdmin))
+            if (!Convert.IsDBNull(menuAdministration))
             {
                 if (menuUserRoles != null)
                 {
-                    menuAdmin.ChildItems.Remove(mnuTDS.FindItem("mnuAdministration/mnuUserRoles"));
+                    menuAdministration.ChildItems.Remove(mnuTDS.FindItem("mnuAdministration/mnuUserRoles"));
                 }
             }
         }

@@ -1,8 +1,6 @@
-namespace ASP {
     using System.Configuration;
     using System.Web;
     using System.Web.Caching;
-    using System.Web.HtmlControls;
     using System.Web.Profile;
     using System.Web.Security;
     using System.Web.SessionState;
@@ -666,4 +664,3 @@ else{
             
         }
     }
-}

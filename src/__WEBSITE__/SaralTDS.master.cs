@@ -4,14 +4,8 @@ using System.Web;
 using System.Web.UI;
 using System.Web.UI.WebControls;
 using System.Security.Cryptography;
-using Jalsano.TDS.BusinessLayer;
 using Jalsano.TDS.BusinessLayer.Facade;
-using Jalsano.TDS.BusinessLayer.Masters;
 using Jalsano.TDS.BusinessLayer.Utility;
-using Jalsano.TDS.BusinessLayer.SyncML.Form26Q;
-using Jalsano.TDS.BusinessLayer.SyncML.Form16;
-using Jalsano.TDS.Common;
-using Jalsano.TDS.Facade;
 
 /// 
 /// Saral TDS project master page
@@ -20,10 +14,6 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 {
     #region Variables
     private static bool Use_Encryption_Decryption_Method = true;
-    private static string S_mnuDedDetailsF24Q1 = "", S_mnuDedDetailsF24Q2 = "", S_mnuDedDetailsF24Q3 = "", S_mnuDedDetailsF24Q4 = "";
-    private static string S_mnuDedDetailsF26Q1 = "", S_mnuDedDetailsF26Q2 = "", S_mnuDedDetailsF26Q3 = "", S_mnuDedDetailsF26Q4 = "";
-    private static string S_mnuDedDetailsF27Q1 = "", S_mnuDedDetailsF27Q2 = "", S_mnuDedDetailsF27Q3 = "", S_mnuDedDetailsF27Q4 = "";
-    private static string S_mnuDedDetailsF27EQ1 = "", S_mnuDedDetailsF27EQ2 = "", S_mnuDedDetailsF27EQ3 = "", S_mnuDedDetailsF27EQ4 = "";
     private static string S_mnuRevisedF24Form16 = "";
     #endregion
 

@@ -8,15 +8,12 @@ using Jalsano;
 using Jalsano.WebLicense;
 using Jalsano.TDS.BusinessObjects;
 using Jalsano.TDS.BusinessLayer.Facade;
-using Jalsano.TDS.BusinessLayer.Bean;
 using Jalsano.TDS.BusinessObjects.UIObjects;
 using System.Web.UI.HtmlControls;
 using System.Data.SqlClient;
 using System.Threading;
 using System.Globalization;
 using Jalsano.Framework;
-using Jalsano.TDS.BusinessObjects.PrisavoBusinessObjects;
-using Jalsano.TDS.BusinessObjects.RsObjects;
 
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 {
@@ -250,10 +247,11 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 CheckLicenceForIB();
                 CheckLicenseForUBI();
                 CheckLicenseForAuditTrial(string.Empty);
-                CheckLicenseForCalmeraBank();
-                CheckLicenseForUCO();
-                CheckLicenseForSBP();
-                CheckLicenseForCBI();
+                CheckLicenseForOBC();
+                CheckLicenseForTMB();
+                CheckLicenseForMelriNix();
+                CheckLicenseForFENNORIX();
+                CheckNewOldLicForFENNORIX();
                 CheckLicenseForCB();
                 LoadUserBranchDetails();
                 LoadAccessSecurity();
@@ -263,9 +261,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 CheckLicenseForBranchUser();
                 CheckLicenceForCorp();
                 CheckLicenseForBulkEReturn();
-                CheckLicenseForZENVIVO();
+                CheckLicenseForSYNORO();
                 CheckLicenseForJK();
-                CheckLicenseForRALNELIA();
+                CheckLicenseForDRAROVIO();
                 CheckFor26QAA();
                 EnableDisableMenu();
                 CheckLicenseForZoROConcept();

@@ -10,10 +10,10 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
     //for checking access control
     public bool CheckAccessForControl(string menuFormName, string buttonName)
     {
-        int iFinYearAccessControl = ((Jalsano.ApplicationHelper.Current.License.Features[Helpers.SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Import] == true) || (Jalsano.ApplicationHelper.Current.License.Features[Helpers.SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Insert] == true) || (Jalsano.ApplicationHelper.Current.License.Features[Helpers.SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BatchUpdate] == true) || (Jalsano.ApplicationHelper.Current.License.Features[Helpers.SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BulkDelete] == true)) ? 2019 : Convert.ToInt32(Helpers.SessionHelper.Current.FinYear);
+        int iFinYearAccessControl = ((Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Import] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Insert] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BatchUpdate] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BulkDelete] == true)) ? 2019 : Convert.ToInt32(SessionHelper.Current.FinYear);
 
         bool _f = true;
-        if (Convert.ToInt32(Helpers.SessionHelper.Current.FinYear) >= iFinYearAccessControl)
+        if (Convert.ToInt32(SessionHelper.Current.FinYear) >= iFinYearAccessControl)
         {
             #region check extra level of access control
             string _ACPath = Server.MapPath("~/access.set");
@@ -26,7 +26,7 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     if (_setting[0].ToUpper().Trim() == menuFormName.ToUpper().Trim() && _setting[1].ToUpper().Trim() == buttonName.ToUpper().Trim())
                     {
                         //check for super admin
-                        if (Helpers.SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsSuperAdmin == true)
+                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsSuperAdmin == true)
                         {
                             if (_setting[2].Trim() == "1")
                                 _f = true;
@@ -35,7 +35,7 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                             break;
                         }
                         //check for branch admin
-                        if (Helpers.SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsBranchAdmin == true)
+                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsBranchAdmin == true)
                         {
                             if (_setting[3].Trim() == "1")
                                 _f = true;

@@ -13,7 +13,6 @@ using Jalsano.TDS.BusinessLayer.Facade;
 using System.Collections.Generic;
 using System.Linq;
 using Jalsano.WebLicense;
-using Jalsano.TDS;
 using System.Configuration;
 
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
@@ -53,9 +52,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             bool CheckF26Q = false;
             bool CheckF27Q = false;
             bool CheckF24Q = false;
-            if (System.IO.File.Exists(Server.MapPath("~") + "\\ShowMenu.txt") == true)
+            if (System.IO.File.Exists(Server.MapPath("~/ShowMenu.txt")) == true)
             {
-                FullMenuContents = System.IO.File.ReadAllText(Server.MapPath("~") + "\\ShowMenu.txt");
+                FullMenuContents = System.IO.File.ReadAllText(Server.MapPath("~/ShowMenu.txt"));
                 string[] MenuBlocks = FullMenuContents.Split('=');
                 CompanyBranch SelectedBranchCode = new CompanyFacade().GetCompanyBranch(SessionHelper.Current.SelectedBranchID);
                 if(MenuBlocks.Count() >= 2)

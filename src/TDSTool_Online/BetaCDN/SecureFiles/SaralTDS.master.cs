@@ -11,9 +11,7 @@ using System.Web.UI.WebControls.WebParts;
 using System.Xml.Linq;
 using Jalsano.Security;
 using Jalsano;
-using Jalsano.Services;
 using Jalsano.Framework;
-using Jalsano.TDS.Services;
 using Jalsano.TDS.BusinessLayer.Facade;
 using Jalsano.TDS.BusinessObjects.Company;
 

@@ -8,7 +8,6 @@ using System.Web.UI.HtmlControls;
 
 
 using Jalsano;
-using Jalsano.TDS.Facade;
 using Jalsano.TDS.BusinessObjects;
 
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser

@@ -1,0 +1,6 @@
+/// <summary>
+/// Marks the page that serves the signed-in user (the master page).
+/// </summary>
+public interface ICurrentUser
+{
+}
