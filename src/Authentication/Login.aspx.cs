@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Web.Security;
 using System.Web.UI.WebControls;
 using Jalsano.Security;
@@ -25,7 +26,7 @@ public partial class Authentication_Login : System.Web.UI.Page
     {
         if (IsPostBack)
             return;
-        foreach (FinYear year in Enum.GetValues(typeof(FinYear)))
+        foreach (FinYear year in ((FinYear[])Enum.GetValues(typeof(FinYear))).Reverse())
             ddlFinYear.Items.Add(new ListItem((int)year + "-" + ((int)year + 1) % 100, ((int)year).ToString()));
         foreach (CompanyBranch branch in new CompanyFacade().GetCompanyBranchesDetail())
             ddlBranch.Items.Add(new ListItem(branch.Name, branch.ID.ToString()));

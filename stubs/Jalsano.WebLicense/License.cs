@@ -29,7 +29,7 @@ namespace Jalsano.WebLicense
     /// <summary>The financial years a licence can cover.</summary>
     public enum FinYear
     {
-        Fy2019 = 2019, Fy2020 = 2020, Fy2021 = 2021
+        Fy2009 = 2009, Fy2010, Fy2011, Fy2012, Fy2013, Fy2014, Fy2015, Fy2016, Fy2017, Fy2018, Fy2019, Fy2020, Fy2021
     }
 
     /// <summary>The licence of an installation.</summary>
