@@ -30,13 +30,7 @@ namespace SaralTDSTests
             Copy(Path.Combine(Root, "site"), folder);
             File.Delete(Path.Combine(folder, "App_Data", "saraltds.db"));
             File.Copy(typeof(Host).Assembly.Location, Path.Combine(folder, "bin", Path.GetFileName(typeof(Host).Assembly.Location)));
-            using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(folder, "App_Data", "saraltds.db")))
-            {
-                db.Open();
-                SqliteCommand command = db.CreateCommand();
-                command.CommandText = File.ReadAllText(Path.Combine(folder, "App_Data", "Schema.sql")) + sql;
-                command.ExecuteNonQuery();
-            }
+            Sql(File.ReadAllText(Path.Combine(folder, "App_Data", "Schema.sql")) + sql);
             if (settings != null)
             {
                 string config = Path.Combine(folder, "Web.config");
@@ -57,6 +51,18 @@ namespace SaralTDSTests
         }
 
         public Browser Browser() => new Browser(this);
+
+        /// <summary>Runs statements on the site's database.</summary>
+        public void Sql(string sql)
+        {
+            using (SqliteConnection db = new SqliteConnection("Data Source=" + Path.Combine(folder, "App_Data", "saraltds.db")))
+            {
+                db.Open();
+                SqliteCommand command = db.CreateCommand();
+                command.CommandText = sql;
+                command.ExecuteNonQuery();
+            }
+        }
 
         public void Dispose()
         {
