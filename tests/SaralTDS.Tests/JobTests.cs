@@ -12,7 +12,7 @@ namespace SaralTDSTests
         [Fact]
         public void SignInShowsTheFrame()
         {
-            using (Site site = new Site(Rows.Branch(2, "MUM", "Mumbai Fort Branch Office") + "INSERT INTO Deductor VALUES (2, 'MUMS12345A');" + Rows.User(2, "ravi", branch: 2)))
+            using (Site site = new Site(Rows.Branch(2, "MUM", "Mumbai Fort Brn") + "INSERT INTO Deductor VALUES (2, 'MUMS12345A');" + Rows.User(2, "ravi", branch: 2)))
             {
                 Browser browser = site.Browser();
                 Assert.Null(browser.SignIn("ravi", "wrong", branch: "2").Location);
