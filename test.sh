@@ -11,5 +11,12 @@ rm -f "$log"
 [ -n "$summary" ] || { echo "no test ran"; exit 1; }
 failed=$(sed -E 's/.*Failed: +([0-9]+),.*/\1/' <<<"$summary")
 passed=$(sed -E 's/.*Passed: +([0-9]+),.*/\1/' <<<"$summary")
+# a run that ends early can still say "Passed!": every test found must have run
+found=$(dotnet test tests/SaralTDS.Tests/SaralTDS.Tests.csproj --no-build --list-tests 2>/dev/null | grep -c "^    SaralTDSTests\.")
+if [ $((passed + failed)) -ne "$found" ]; then
+    echo "only $((passed + failed)) of the $found tests ran"
+    failed=$((found - passed))
+    status=1
+fi
 echo "$passed passed, $failed failed"
 exit $status

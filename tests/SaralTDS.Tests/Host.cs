@@ -54,8 +54,6 @@ namespace SaralTDSTests
         }
 
         public T Run<T>(Func<T> work) => work();
-
-        public void Unload() => HttpRuntime.UnloadAppDomain();
     }
 
     internal class Worker : SimpleWorkerRequest

@@ -9,143 +9,129 @@ namespace SaralTDSTests
         [Fact]
         public void FifteenGAndHNeedABankLicenceAndTheirEReturnLicence()
         {
-            using (Site site = new Site())
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q);
-                Page home = site.Browser().Home();
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1") || home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15HQ1"));
+            Site site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q);
+            Page home = site.Browser().Home();
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1") || home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15HQ1"));
 
-                site.Host.Grant(FinYear.Fy2019, Access.ZENVIVOBank);
-                home = site.Browser().Home();
-                Assert.True(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1") && home.Has("mnuForm26Q/mnuQuarter4/mnuDetailsF15HQ4"));
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnueReturnF15GHQ1"));
+            site.Host.Grant(FinYear.Fy2019, Access.ZENVIVOBank);
+            home = site.Browser().Home();
+            Assert.True(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1") && home.Has("mnuForm26Q/mnuQuarter4/mnuDetailsF15HQ4"));
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnueReturnF15GHQ1"));
 
-                site.Host.Grant(FinYear.Fy2019, Access.EReturnF15GH);
-                Assert.True(site.Browser().Home().Has("mnuForm26Q/mnuQuarter1/mnueReturnF15GHQ1"));
+            site.Host.Grant(FinYear.Fy2019, Access.EReturnF15GH);
+            Assert.True(site.Browser().Home().Has("mnuForm26Q/mnuQuarter1/mnueReturnF15GHQ1"));
 
-                site.Host.Grant(FinYear.Fy2015, Access.EPMS26Q, Access.ZENVIVOBank, Access.EReturnF15GH);
-                home = site.Browser().Home(year: "2015");
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter2/mnuDetailsF15GQ2") || home.Has("mnuForm26Q/mnuQuarter2/mnueReturnF15GHQ2"));
-                Assert.True(home.Has("mnuForm26Q/mnuQuarter3/mnuDetailsF15GQ3") && home.Has("mnuForm26Q/mnuQuarter3/mnueReturnF15GHQ3"));
-            }
+            site.Host.Grant(FinYear.Fy2015, Access.EPMS26Q, Access.ZENVIVOBank, Access.EReturnF15GH);
+            home = site.Browser().Home(year: "2015");
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter2/mnuDetailsF15GQ2") || home.Has("mnuForm26Q/mnuQuarter2/mnueReturnF15GHQ2"));
+            Assert.True(home.Has("mnuForm26Q/mnuQuarter3/mnuDetailsF15GQ3") && home.Has("mnuForm26Q/mnuQuarter3/mnueReturnF15GHQ3"));
         }
 
         [Fact]
         public void StaffPensionerLicenceRenamesOutsideTheStaffBranchesAndDropsQuarterFourWhen2020IsCovered()
         {
-            using (Site site = new Site(Rows.Branch(2, "STF") + Rows.Branch(3, "OP"), new[] { "StaffBranchCode=stf", "OPBranchCode=op" }))
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q, Access.EPMS26Q);
-                Page home = site.Browser().Home();
-                Assert.False(home.Has("mnuAdministration/mnuCustomExport12"));
-                Assert.True(home.Has("mnuForm26Q/mnuQuarter4") && home.Has("mnuForm24Q/mnuForm16F24"));
+            Site site = new Site(Rows.Branch(2, "STF") + Rows.Branch(3, "OP"), new[] { "StaffBranchCode=stf", "OPBranchCode=op" });
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q, Access.EPMS26Q);
+            Page home = site.Browser().Home();
+            Assert.False(home.Has("mnuAdministration/mnuCustomExport12"));
+            Assert.True(home.Has("mnuForm26Q/mnuQuarter4") && home.Has("mnuForm24Q/mnuForm16F24"));
 
-                site.Host.Grant(FinYear.Fy2019, Access.STAFFOPCBI);
-                home = site.Browser().Home();
-                Assert.True(home.Has("mnuAdministration/mnuCustomExport12") && home.Has("mnuAdministration/mnuCustomExport12_2"));
-                Assert.Contains(">Deductee - Staff Pensioner<", home.Html);
-                Assert.Contains(">Deduction Details (Staff Pensioner)<", home.Html);
+            site.Host.Grant(FinYear.Fy2019, Access.STAFFOPCBI);
+            home = site.Browser().Home();
+            Assert.True(home.Has("mnuAdministration/mnuCustomExport12") && home.Has("mnuAdministration/mnuCustomExport12_2"));
+            Assert.Contains(">Deductee - Staff Pensioner<", home.Html);
+            Assert.Contains(">Deduction Details (Staff Pensioner)<", home.Html);
 
-                Browser staff = site.Browser();
-                staff.SignIn(branch: "2");
-                Assert.DoesNotContain("Staff Pensioner", staff.Open("Shared/Home.aspx").Html);
+            Browser staff = site.Browser();
+            staff.SignIn(branch: "2");
+            Assert.DoesNotContain("Staff Pensioner", staff.Open("Shared/Home.aspx").Html);
 
-                site.Host.Cover(FinYear.Fy2020);
-                home = site.Browser().Home();
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter4"));
-                Assert.True(home.Has("mnuForm26Q/mnuQuarter3"));
-                Assert.False(home.Has("mnuForm24Q/mnuForm16F24"));
-            }
+            site.Host.Cover(FinYear.Fy2020);
+            home = site.Browser().Home();
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter4"));
+            Assert.True(home.Has("mnuForm26Q/mnuQuarter3"));
+            Assert.False(home.Has("mnuForm24Q/mnuForm16F24"));
         }
 
         [Fact]
         public void MelriNixLicenceKeepsHelpAndNamesTheSalaryMenus()
         {
-            using (Site site = new Site())
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q);
-                Page home = site.Browser().Home();
-                Assert.False(home.Has("mnuHelp") || home.Has("mnuForm24Q/mnuQuarter4/mnuPensionerSalaryDetails"));
+            Site site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q);
+            Page home = site.Browser().Home();
+            Assert.False(home.Has("mnuHelp") || home.Has("mnuForm24Q/mnuQuarter4/mnuPensionerSalaryDetails"));
 
-                site.Host.Grant(FinYear.Fy2019, Access.MelriNix);
-                home = site.Browser().Home();
-                Assert.True(home.Has("mnuHelp"));
-                Assert.Contains(">Salary Detail for Staff<", home.Html);
-                Assert.Contains(">Salary Details for Transferred Employee / Pensioner<", home.Html);
-                Assert.False(home.Has("mnuForm24Q/mnuTaxComputation"));
-            }
+            site.Host.Grant(FinYear.Fy2019, Access.MelriNix);
+            home = site.Browser().Home();
+            Assert.True(home.Has("mnuHelp"));
+            Assert.Contains(">Salary Detail for Staff<", home.Html);
+            Assert.Contains(">Salary Details for Transferred Employee / Pensioner<", home.Html);
+            Assert.False(home.Has("mnuForm24Q/mnuTaxComputation"));
         }
 
         [Fact]
         public void KBReversalMenusFollowTheBranchRequestsAndTheApprovers()
         {
-            using (Site site = new Site())
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.KB, Access.EPMS26Q, Access.F16A);
-                Page home = site.Browser().Home();
-                Assert.True(home.Has("mnuForm26Q/mnuReversalRequest"));
-                Assert.False(home.Has("mnuForm26Q/mnuReversalApproveReject") || home.Has("mnuCustomerDetails") || home.Has("mnuForm26Q/mnuForm16AF26"));
+            Site site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.KB, Access.EPMS26Q, Access.F16A);
+            Page home = site.Browser().Home();
+            Assert.True(home.Has("mnuForm26Q/mnuReversalRequest"));
+            Assert.False(home.Has("mnuForm26Q/mnuReversalApproveReject") || home.Has("mnuCustomerDetails") || home.Has("mnuForm26Q/mnuForm16AF26"));
 
-                site.Sql("INSERT INTO AssignBranch VALUES (1, 1);");
-                home = site.Browser().Home();
-                Assert.True(home.Has("mnuForm26Q/mnuReversalApproveReject"));
-                Assert.False(home.Has("mnuForm26Q/mnuReversalRequest"));
+            site.Sql("INSERT INTO AssignBranch VALUES (1, 1);");
+            home = site.Browser().Home();
+            Assert.True(home.Has("mnuForm26Q/mnuReversalApproveReject"));
+            Assert.False(home.Has("mnuForm26Q/mnuReversalRequest"));
 
-                site.Sql("DELETE FROM AssignBranch; INSERT INTO ReversalRequest (BranchID, Status) VALUES (1, 'Approved');");
-                Assert.False(site.Browser().Home().Has("mnuForm26Q/mnuReversalRequest"));
-            }
+            site.Sql("DELETE FROM AssignBranch; INSERT INTO ReversalRequest (BranchID, Status) VALUES (1, 'Approved');");
+            Assert.False(site.Browser().Home().Has("mnuForm26Q/mnuReversalRequest"));
         }
 
         [Fact]
         public void UBILicenceHidesFifteenGAndHFromCustomerTaxBranchesAndShowsMismatchesToTheSuperAdmin()
         {
-            using (Site site = new Site(Rows.Branch(2, "BR2") + Rows.User(2, "clerk", branch: 2), null, "ct.config", "HO\n"))
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q, Access.ZENVIVOBank, Access.UBI);
-                Page home = site.Browser().Home();
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1"));
-                Assert.True(home.Has("mnuAdministration/mnuMismatchDetail"));
+            Site site = new Site(Rows.Branch(2, "BR2") + Rows.User(2, "clerk", branch: 2), null, "ct.config", "HO\n");
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q, Access.ZENVIVOBank, Access.UBI);
+            Page home = site.Browser().Home();
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1"));
+            Assert.True(home.Has("mnuAdministration/mnuMismatchDetail"));
 
-                Browser clerk = site.Browser();
-                clerk.SignIn("clerk", branch: "2");
-                home = clerk.Open("Shared/Home.aspx");
-                Assert.True(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1"));
-                Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDQRF26Q1"));
-            }
+            Browser clerk = site.Browser();
+            clerk.SignIn("clerk", branch: "2");
+            home = clerk.Open("Shared/Home.aspx");
+            Assert.True(home.Has("mnuForm26Q/mnuQuarter1/mnuDetailsF15GQ1"));
+            Assert.False(home.Has("mnuForm26Q/mnuQuarter1/mnuDQRF26Q1"));
         }
 
         [Fact]
         public void DeductionPagesSwitchWithAuditTrailIncomeBreakupAndCheckerMaker()
         {
-            using (Site site = new Site())
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q, Access.AuditLogReport);
-                site.Host.Grant(FinYear.Fy2020, Access.EPMS24Q, Access.NormalDeduction);
-                site.Host.Grant(FinYear.Fy2021, Access.EPMS26Q, Access.IncomeBreakup);
+            Site site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q, Access.AuditLogReport);
+            site.Host.Grant(FinYear.Fy2020, Access.EPMS24Q, Access.NormalDeduction);
+            site.Host.Grant(FinYear.Fy2021, Access.EPMS26Q, Access.IncomeBreakup);
 
-                Browser browser = site.Browser();
-                browser.Home();
-                Assert.True(browser.Page.Has("mnuAdministration/mnuAudit"));
-                Assert.StartsWith("/Deduction/DeductionDetails.aspx?Form=", browser.Click("mnuForm24Q/mnuQuarter2/mnuDedDetailsF24Q2").Location);
+            Browser browser = site.Browser();
+            browser.Home();
+            Assert.True(browser.Page.Has("mnuAdministration/mnuAudit"));
+            Assert.StartsWith("/Deduction/DeductionDetails.aspx?Form=", browser.Click("mnuForm24Q/mnuQuarter2/mnuDedDetailsF24Q2").Location);
 
-                browser.Home(year: "2020");
-                Assert.False(browser.Page.Has("mnuAdministration/mnuAudit"));
-                Assert.StartsWith("/Deduction/DeductionJK.aspx?Form=", browser.Click("mnuForm24Q/mnuQuarter3/mnuDedDetailsF24Q3").Location);
+            browser.Home(year: "2020");
+            Assert.False(browser.Page.Has("mnuAdministration/mnuAudit"));
+            Assert.StartsWith("/Deduction/DeductionJK.aspx?Form=", browser.Click("mnuForm24Q/mnuQuarter3/mnuDedDetailsF24Q3").Location);
 
-                browser.Home(year: "2021");
-                Assert.StartsWith("/Deduction/DeductionIB.aspx?Form=", browser.Click("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1").Location);
-            }
+            browser.Home(year: "2021");
+            Assert.StartsWith("/Deduction/DeductionIB.aspx?Form=", browser.Click("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1").Location);
         }
 
         [Fact]
         public void BankerLicenceDisablesTheMenuUntilTheSetPasswordIsChanged()
         {
-            using (Site site = new Site(Rows.User(2, "changed") + "UPDATE Users SET IsDefaultPassword = 0 WHERE UserID = 2;"))
-            {
-                site.Host.Grant(FinYear.Fy2019, Access.Banker);
-                Assert.Contains("disabled: true", site.Browser().Home().Html);
-                Assert.Contains("disabled: false", site.Browser().Home("changed").Html);
-            }
+            Site site = new Site(Rows.User(2, "changed") + "UPDATE Users SET IsDefaultPassword = 0 WHERE UserID = 2;");
+            site.Host.Grant(FinYear.Fy2019, Access.Banker);
+            Assert.Contains("disabled: true", site.Browser().Home().Html);
+            Assert.Contains("disabled: false", site.Browser().Home("changed").Html);
         }
     }
 }

@@ -14,12 +14,15 @@ namespace SaralTDSTests
 {
     /// <summary>
     /// A copy of the built site in a folder of its own, with its own database (the schema, then the test's
-    /// rows), settings and files, hosted in a fresh ASP.NET application domain.
+    /// rows), settings and files, hosted in a fresh ASP.NET application domain. The domain and the folder stay
+    /// until the test process ends: unloading a domain on Mono (as deleting its folder would) aborts threads
+    /// under the next test; the next run deletes the folder.
     /// </summary>
-    public sealed class Site : IDisposable
+    public sealed class Site
     {
         public static readonly string Root = FindRoot();
-        private readonly string folder = Path.Combine(Path.GetTempPath(), "saraltds-test-" + Guid.NewGuid().ToString("N"));
+        private static readonly string runFolder = StartRun();
+        private readonly string folder = Path.Combine(runFolder, Guid.NewGuid().ToString("N"));
         public readonly Host Host;
 
         /// <param name="sql">rows the test needs, run after the schema</param>
@@ -64,10 +67,14 @@ namespace SaralTDSTests
             }
         }
 
-        public void Dispose()
+        /// <summary>A folder for this process's sites; those of ended test processes are deleted.</summary>
+        private static string StartRun()
         {
-            try { Host.Unload(); } catch (Exception) { }
-            try { Directory.Delete(folder, true); } catch (IOException) { }
+            string temp = Path.GetTempPath();
+            foreach (string old in Directory.GetDirectories(temp, "saraltds-tests-*"))
+                if (!Directory.Exists("/proc/" + old.Substring(old.LastIndexOf('-') + 1)))
+                    Directory.Delete(old, true);
+            return Path.Combine(temp, "saraltds-tests-" + System.Diagnostics.Process.GetCurrentProcess().Id);
         }
 
         private static void Copy(string from, string to)
