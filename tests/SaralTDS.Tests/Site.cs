@@ -67,9 +67,13 @@ namespace SaralTDSTests
             }
         }
 
-        /// <summary>A folder for this process's sites; those of ended test processes are deleted.</summary>
+        /// <summary>
+        /// A folder for this process's sites; those of ended test processes are deleted. The sites never change
+        /// under their domains, so Mono's file watchers are off: each domain's would hold inotify instances to the end.
+        /// </summary>
         private static string StartRun()
         {
+            Environment.SetEnvironmentVariable("MONO_MANAGED_WATCHER", "disabled");
             string temp = Path.GetTempPath();
             foreach (string old in Directory.GetDirectories(temp, "saraltds-tests-*"))
                 if (!Directory.Exists("/proc/" + old.Substring(old.LastIndexOf('-') + 1)))
