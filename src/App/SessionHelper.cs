@@ -6,7 +6,7 @@ using Jalsano.Security;
 /// </summary>
 public class SessionHelper
 {
-    private const string SessionKey = "SessionHelper";
+    internal const string SessionKey = "SessionHelper";
 
     /// <summary>The helper kept in the current HTTP session (a new, empty one at first).</summary>
     public static SessionHelper Current

@@ -10,7 +10,7 @@ namespace Jalsano.TDS.BusinessObjects.UIObjects
         /// <exception cref="InvalidOperationException">The session holds no signed-in user.</exception>
         public CurrentUserDetails(HttpSessionState session, HttpApplicationState application)
         {
-            SessionHelper helper = session["SessionHelper"] as SessionHelper;
+            SessionHelper helper = session[SessionHelper.SessionKey] as SessionHelper;
             if (helper == null || helper.AuthenticationService == null || helper.AuthenticationService.AuthenticatedUser == null)
                 throw new InvalidOperationException("No user is signed in to this session.");
         }
