@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using Jalsano.WebLicense;
 using Xunit;
 
@@ -132,6 +133,73 @@ namespace SaralTDSTests
             site.Host.Grant(FinYear.Fy2019, Access.Banker);
             Assert.Contains("disabled: true", site.Browser().Home().Html);
             Assert.Contains("disabled: false", site.Browser().Home("changed").Html);
+        }
+
+        [Fact]
+        public void CustomExportsOpenToTheSuperAdminWithTheirLicence()
+        {
+            Site site = new Site(Rows.User(2, "branchadmin", role: "IsBranchAdmin"));
+            string[] exports = { "mnuCustomExport10", "mnuCustomExport11_1", "mnuCustomExport11_2", "mnuCustomExport13_1", "mnuCustomExport15_1" };
+            Page home = site.Browser().Home();
+            foreach (string export in exports)
+                Assert.False(home.Has("mnuAdministration/" + export), export);
+
+            site.Host.Grant(FinYear.Fy2019, Access.DRAROVIO, Access.UDA, Access.ChallanDetail, Access.ObleriaEres, Access.ImportData, Access.TMB, Access.ALLOW_FORM3A);
+            site.Host.Grant(FinYear.Fy2020, Access.SYNORO);
+            home = site.Browser().Home();
+            Assert.True(home.Has("mnuAdministration/mnuCustomExport10") && home.Has("mnuAdministration/mnuCustomExport11_2"));
+            Assert.False(home.Has("mnuAdministration/mnuCustomExport11_1"));
+            Assert.True(home.Has("mnuAdministration/mnuCustomExport13_1") && home.Has("mnuAdministration/mnuCustomExport15_1"));
+            Assert.True(home.Has("mnuImportExport/mnuCustomExport017") && home.Has("mnuImportExport/mnuCustomExport018"));
+            Assert.True(site.Browser().Home(year: "2020").Has("mnuAdministration/mnuCustomExport11_1"));
+
+            Page branchAdmin = site.Browser().Home("branchadmin");
+            Assert.True(branchAdmin.Has("mnuAdministration/mnuCustomExport10") && branchAdmin.Has("mnuImportExport"));
+            Assert.False(branchAdmin.Has("mnuAdministration/mnuCustomExport13_1") || branchAdmin.Has("mnuAdministration/mnuBranch") || branchAdmin.Has("mnuAdministration/mnuCustomExport15_1"));
+            Assert.False(branchAdmin.Has("mnuImportExport/mnuCustomExport017") || branchAdmin.Has("mnuImportExport/mnuCustomExport018"));
+        }
+
+        [Fact]
+        public void BankLicencesTrimTheMenuBelowTheSuperAdmin()
+        {
+            Site site = new Site(Rows.User(2, "branchadmin", role: "IsBranchAdmin") + Rows.User(3, "clerk"));
+            site.Host.Grant(FinYear.Fy2019, Access.CustomExport020);
+            Assert.True(site.Browser().Home().Has("mnuMasters"));
+            Page branchAdmin = site.Browser().Home("branchadmin");
+            Assert.False(branchAdmin.Has("mnuAdministration") || branchAdmin.Has("mnuMasters") || branchAdmin.Has("mnuTool"));
+            Assert.True(branchAdmin.Has("mnuTaxRelated"));
+            Assert.False(site.Browser().Home("clerk").Has("mnuTaxRelated"));
+
+            site.Host.Grant(FinYear.Fy2020, Access.chhatisgarh);
+            Assert.True(site.Browser().Home(year: "2020").Has("mnuAdministration/mnuCustomExport16"));
+            Assert.False(site.Browser().Home(year: "2021").Has("mnuAdministration/mnuCustomExport16"));
+            branchAdmin = site.Browser().Home("branchadmin", year: "2020");
+            Assert.False(branchAdmin.Has("mnuAdministration") || branchAdmin.Has("mnuTool") || branchAdmin.Has("mnuMasters/mnuBanks"));
+
+            Assert.NotEqual("", site.Browser().Home("clerk", year: "2021").Tag("ctl00_hlnkChangePwd"));
+            site.Host.Grant(FinYear.Fy2021, Access.F26Q4_26Q4_1);
+            Assert.Equal("", site.Browser().Home("clerk", year: "2021").Tag("ctl00_hlnkChangePwd"));
+            Assert.NotEqual("", site.Browser().Home("branchadmin", year: "2021").Tag("ctl00_hlnkChangePwd"));
+        }
+
+        [Fact]
+        public void MelbeRiaLicenceKeepsTheBranchDeducteesOutsideZonesAndExcludedChallans()
+        {
+            Site site = new Site(Rows.Branch(2, "ZO1", "Zone", "ZO") + Rows.User(2, "excluded") + "UPDATE Users SET ExcludeChallan = 1 WHERE UserID = 2;");
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q);
+            Page home = site.Browser().Home();
+            Assert.True(home.Has("mnuMasters/mnuDeducteeNonEmp"));
+            Assert.False(home.Has("mnuMasters/mnuDeducteeNonEmpBranch"));
+
+            site.Host.Grant(FinYear.Fy2019, Access.MelbeRia);
+            Assert.True(site.Browser().Home().Has("mnuMasters/mnuDeducteeNonEmpBranch"));
+            Browser zone = site.Browser();
+            zone.SignIn(branch: "2");
+            Assert.False(zone.Open("Shared/Home.aspx").Has("mnuMasters/mnuDeducteeNonEmpBranch"));
+
+            home = site.Browser().Home("excluded");
+            Assert.Single(Regex.Matches(home.Html, ">Deductee \\(Non Employee\\)<"));
+            Assert.DoesNotContain(">Deductee (Non Employee, Branch)<", home.Html);
         }
     }
 }
