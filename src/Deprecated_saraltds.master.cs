@@ -127,8 +127,8 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
                 if (lstCompBranches.Count > 0)
                 {
-                    staffBranch = lstCompBranches[lstCompBranches.FindIndex(item => item.Code == StaffBranchCode.ToUpper())].ID;
-                    opBranch = lstCompBranches[lstCompBranches.FindIndex(item => item.Code == OPBranchCode.ToUpper())].ID;
+                    staffBranch = lstCompBranches.Find(item => item.Code == StaffBranchCode.ToUpper())?.ID ?? 0;
+                    opBranch = lstCompBranches.Find(item => item.Code == OPBranchCode.ToUpper())?.ID ?? 0;
                 }
 
                 if (staffBranch != SessionHelper.Current.SelectedBranchID && opBranch != SessionHelper.Current.SelectedBranchID)

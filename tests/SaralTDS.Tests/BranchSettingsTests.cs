@@ -22,6 +22,10 @@ namespace SaralTDSTests
             Browser other = site.Browser();
             other.SignIn(branch: "4");
             Assert.False(other.Open("Shared/Home.aspx").Has("mnuForm24Q"));
+
+            site = new Site("", new[] { "StaffBranchCode=none", "OPBranchCode=none" });
+            site.Host.Grant(FinYear.Fy2019, Access.AlLOW_ZORO, Access.EPMS24Q);
+            Assert.False(site.Browser().Home().Has("mnuForm24Q"));
         }
 
         [Fact]

@@ -53,6 +53,11 @@ namespace SaralTDSTests
             Assert.False(home.Has("mnuForm26Q/mnuQuarter4"));
             Assert.True(home.Has("mnuForm26Q/mnuQuarter3"));
             Assert.False(home.Has("mnuForm24Q/mnuForm16F24"));
+
+            // without the staff and pensioner branch settings every branch is outside them
+            site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS24Q, Access.STAFFOPCBI);
+            Assert.Contains(">Deductee - Staff Pensioner<", site.Browser().Home().Html);
         }
 
         [Fact]

@@ -41,11 +41,11 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             {
                 if (staffBranchCode != "")
                 {
-                    StaffBranchID = branches[branches.FindIndex(item => item.Code == staffBranchCode.ToUpper())].ID;
+                    StaffBranchID = branches.Find(item => item.Code == staffBranchCode.ToUpper())?.ID ?? 0;
                 }
                 if (opBranchCode != "")
                 {
-                    OPBranchID = branches[branches.FindIndex(item => item.Code == opBranchCode.ToUpper())].ID;
+                    OPBranchID = branches.Find(item => item.Code == opBranchCode.ToUpper())?.ID ?? 0;
                 }
             }
             string FullMenuContents = string.Empty;
