@@ -14,7 +14,7 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 {
     #region Variables
     private static bool Use_Encryption_Decryption_Method = true;
-    private static string S_mnuRevisedF24Form16 = "";
+    private string S_mnuRevisedF24Form16 = "";
     #endregion
 
     /// 

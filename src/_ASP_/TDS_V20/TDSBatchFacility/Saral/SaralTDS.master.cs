@@ -16,25 +16,25 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
     #region === Members ===
 
-    private static string S_mnuDedDetailsF24Q1;
-    private static string S_mnuDedDetailsF24Q2;
-    private static string S_mnuDedDetailsF24Q3;
-    private static string S_mnuDedDetailsF24Q4;
+    private string S_mnuDedDetailsF24Q1;
+    private string S_mnuDedDetailsF24Q2;
+    private string S_mnuDedDetailsF24Q3;
+    private string S_mnuDedDetailsF24Q4;
 
-    private static string S_mnuDedDetailsF26Q1;
-    private static string S_mnuDedDetailsF26Q2;
-    private static string S_mnuDedDetailsF26Q3;
-    private static string S_mnuDedDetailsF26Q4;
+    private string S_mnuDedDetailsF26Q1;
+    private string S_mnuDedDetailsF26Q2;
+    private string S_mnuDedDetailsF26Q3;
+    private string S_mnuDedDetailsF26Q4;
 
-    private static string S_mnuDedDetailsF27Q1;
-    private static string S_mnuDedDetailsF27Q2;
-    private static string S_mnuDedDetailsF27Q3;
-    private static string S_mnuDedDetailsF27Q4;
+    private string S_mnuDedDetailsF27Q1;
+    private string S_mnuDedDetailsF27Q2;
+    private string S_mnuDedDetailsF27Q3;
+    private string S_mnuDedDetailsF27Q4;
 
-    private static string S_mnuDedDetailsF27EQ1;
-    private static string S_mnuDedDetailsF27EQ2;
-    private static string S_mnuDedDetailsF27EQ3;
-    private static string S_mnuDedDetailsF27EQ4;
+    private string S_mnuDedDetailsF27EQ1;
+    private string S_mnuDedDetailsF27EQ2;
+    private string S_mnuDedDetailsF27EQ3;
+    private string S_mnuDedDetailsF27EQ4;
     #endregion === Members ===
 
     #region === Methods ===
