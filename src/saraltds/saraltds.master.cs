@@ -82,10 +82,10 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
     protected void Page_Load(object sender, EventArgs e)
     {
-        Literal cssRegister = new Literal { Text = "<link href=\"" + Page.ResolveUrl("~/App_Themes/Standard/" + Session["SelectTheme"].ToString()) + "\"  \r\n            type=\"text/css\" rel=\"stylesheet\" />" };
+        Literal cssRegister = new Literal { Text = "<link href=\"" + Page.ResolveUrl("~/App_Themes/Standard/" + Convert.ToString(Session["SelectTheme"])) + "\"  \r\n            type=\"text/css\" rel=\"stylesheet\" />" };
         this.Page.Header.Controls.Add(cssRegister);
 
-        if (Session["SelectTheme"].ToString() == "GreyTheme.css")
+        if (Convert.ToString(Session["SelectTheme"]) == "GreyTheme.css")
         {
             lblVersion.ForeColor = System.Drawing.Color.Black;
             expirydays.ForeColor = System.Drawing.Color.Black;
@@ -104,7 +104,7 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             mnuTDS.StaticHoverStyle.ForeColor = System.Drawing.Color.White;
             mnuTDS.StaticHoverStyle.BackColor = System.Drawing.ColorTranslator.FromHtml("#a5adb0");
         }
-        else if (Session["SelectTheme"].ToString() == "BlueTheme.css")
+        else if (Convert.ToString(Session["SelectTheme"]) == "BlueTheme.css")
         {
             lblVersion.ForeColor = System.Drawing.Color.White;
             expirydays.ForeColor = System.Drawing.Color.White;
