@@ -13,7 +13,7 @@ CREATE TABLE Deductor (
 CREATE TABLE Users (
     UserID INTEGER PRIMARY KEY,
     UserName TEXT NOT NULL UNIQUE,
-    PasswordHash TEXT NOT NULL,                   -- SHA-256 of the password, hexadecimal
+    PasswordHash TEXT NOT NULL,                   -- salt:PBKDF2 (HMAC-SHA-256) of the password with the salt, hexadecimal
     BranchID INTEGER NOT NULL REFERENCES Branch (ID),
     IsSuperAdmin INTEGER NOT NULL DEFAULT 0,
     IsBranchAdmin INTEGER NOT NULL DEFAULT 0,
@@ -45,5 +45,5 @@ CREATE TABLE DefaultSettings (
 
 -- What a first sign-in needs: one branch, the super admin (password "admin"), the default settings.
 INSERT INTO Branch (ID, Code, Name) VALUES (1, 'HO', 'Head Office');
-INSERT INTO Users (UserID, UserName, PasswordHash, BranchID, IsSuperAdmin) VALUES (1, 'admin', '8c6976e5b5410415bde908bd4dee15dfb167a9c873fc4bb8a81f6f2ab448a918', 1, 1);
+INSERT INTO Users (UserID, UserName, PasswordHash, BranchID, IsSuperAdmin) VALUES (1, 'admin', '7a978a0b27ce0f36f0701c7bec0e7c48:1f31382857e8451d5d6705a7527881df53e5970c5bda9577e700bee5b7e5d670', 1, 1);
 INSERT INTO DefaultSettings (IdleTimeOut, PwdExpiryDays) VALUES (20, 90);

@@ -12,10 +12,13 @@ namespace SaralTDSTests
         [Fact]
         public void SignInShowsTheFrame()
         {
-            Site site = new Site(Rows.Branch(2, "MUM", "Mumbai Fort Brn") + "INSERT INTO Deductor VALUES (2, 'MUMS12345A');" + Rows.User(2, "ravi", branch: 2));
+            Site site = new Site(Rows.Branch(2, "MUM", "Mumbai Fort Brn") + "INSERT INTO Deductor VALUES (2, 'MUMS12345A');" + Rows.User(2, "ravi", branch: 2) +
+                "INSERT INTO Users (UserID, UserName, PasswordHash, BranchID) VALUES (3, 'sita', '8c6976e5b5410415bde908bd4dee15dfb167a9c873fc4bb8a81f6f2ab448a918', 1);");
             Browser browser = site.Browser();
             Assert.Null(browser.SignIn("ravi", "wrong", branch: "2").Location);
             Assert.Contains("The user name or the password is wrong.", browser.Page.Html);
+            // a password kept as its unsalted SHA-256 ("admin" here) is not a stored password
+            Assert.Null(browser.SignIn("sita", "admin").Location);
             Assert.StartsWith("/Authentication/Login.aspx", browser.Get("Shared/Home.aspx").Location);
 
             Assert.Equal("/Shared/Home.aspx", browser.SignIn("ravi", "admin", branch: "2").Location);

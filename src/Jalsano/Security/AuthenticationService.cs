@@ -7,9 +7,14 @@ using Jalsano.TDS.BusinessObjects;
 
 namespace Jalsano.Security
 {
-    /// <summary>Signs a user in by name and password (kept as the SHA-256 of the password).</summary>
+    /// <summary>
+    /// Signs a user in by name and password, kept as "salt:hash": the user's own salt and the PBKDF2
+    /// (HMAC-SHA-256) of the password with it, both hexadecimal.
+    /// </summary>
     public class AuthenticationService
     {
+        private const int Iterations = 100000;
+
         /// <summary>The signed-in user, null until a sign-in succeeds.</summary>
         public User AuthenticatedUser { get; private set; }
 
@@ -17,16 +22,22 @@ namespace Jalsano.Security
         public bool SignIn(string userName, string password)
         {
             User user = new UserFacade().GetUserDetail(0, userName);
-            if (user == null || Database.Count("SELECT COUNT(*) FROM Users WHERE UserID = @p0 AND PasswordHash = @p1", user.UserID, Hash(password)) == 0)
+            if (user == null || Database.Count("SELECT COUNT(*) FROM Users WHERE UserID = @p0 AND PasswordHash = @p1", user.UserID, Hash(password, Salt(user.UserID))) == 0)
                 return false;
             AuthenticatedUser = user;
             return true;
         }
 
-        private static string Hash(string password)
+        /// <summary>The salt of the user's stored password, the text before its colon.</summary>
+        private static string Salt(int userID)
         {
-            using (SHA256 sha = SHA256.Create())
-                return string.Concat(sha.ComputeHash(Encoding.UTF8.GetBytes(password)).Select(b => b.ToString("x2")));
+            return Database.Query("SELECT PasswordHash FROM Users WHERE UserID = @p0", row => row.GetString(0).Split(':')[0], userID).First();
+        }
+
+        private static string Hash(string password, string salt)
+        {
+            using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Encoding.UTF8.GetBytes(salt), Iterations, HashAlgorithmName.SHA256))
+                return salt + ":" + string.Concat(pbkdf2.GetBytes(32).Select(b => b.ToString("x2")));
         }
     }
 }
