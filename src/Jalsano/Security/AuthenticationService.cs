@@ -22,18 +22,16 @@ namespace Jalsano.Security
         public bool SignIn(string userName, string password)
         {
             User user = new UserFacade().GetUserDetail(0, userName);
-            if (user == null || Database.Count("SELECT COUNT(*) FROM Users WHERE UserID = @p0 AND PasswordHash = @p1", user.UserID, Hash(password, Salt(user.UserID))) == 0)
+            if (user == null)
+                return false;
+            string stored = Database.Query("SELECT PasswordHash FROM Users WHERE UserID = @p0", row => row.GetString(0), user.UserID).First();
+            if (Hash(password, stored.Split(':')[0]) != stored)
                 return false;
             AuthenticatedUser = user;
             return true;
         }
 
-        /// <summary>The salt of the user's stored password, the text before its colon.</summary>
-        private static string Salt(int userID)
-        {
-            return Database.Query("SELECT PasswordHash FROM Users WHERE UserID = @p0", row => row.GetString(0).Split(':')[0], userID).First();
-        }
-
+        /// <summary>The stored form of the password with this salt (the text before the stored value's colon).</summary>
         private static string Hash(string password, string salt)
         {
             using (Rfc2898DeriveBytes pbkdf2 = new Rfc2898DeriveBytes(password, Encoding.UTF8.GetBytes(salt), Iterations, HashAlgorithmName.SHA256))
