@@ -2,7 +2,7 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 
 /// <summary>
-/// The controls that SaralTDS.master declares (mnuTDS is declared with the menu's code).
+/// The controls that SaralTDS.master declares (mnuTDS is declared in SaralTDS.CheckerMakerDeduction.cs).
 /// </summary>
 public partial class SaralTDS
 {
