@@ -7,9 +7,9 @@ using System.Security.Cryptography;
 using Jalsano.TDS.BusinessLayer.Facade;
 using Jalsano.TDS.BusinessLayer.Utility;
 
-/// 
+/// <summary>
 /// Saral TDS project master page
-/// 
+/// </summary>
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 {
     #region Variables
@@ -17,9 +17,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
     private string S_mnuRevisedF24Form16 = "";
     #endregion
 
-    /// 
+    /// <summary>
     /// Removes the Q4 deductee detail menus and, for non-admin users, the deductor master menu and change password link as the license requires
-    /// 
+    /// </summary>
     private void CheckLicenseForBOB()
     {
         if (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.F26Q4_26Q4_1] && Convert.ToInt32(SessionHelper.Current.FinYear) <= 2018)
@@ -54,9 +54,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
     }
 
-    /// 
+    /// <summary>
     /// Removes the reports menu for non super admin users when the license requires it
-    /// 
+    /// </summary>
     private void CheckLicenseForBOI()
     {
         MenuItem mnu_Administration = mnuTDS.FindItem("mnuAdministration");
@@ -68,9 +68,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
         }
     }
 
-    /// 
+    /// <summary>
     /// This function hides the eTDS return and correction menus in TDS
-    /// 
+    /// </summary>
     private void HideEreturnMenu()
     {
         if (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.FVU_Deactivation] && !new CompanyFacade().IsBranchZORO(SessionHelper.Current.SelectedBranchID))
@@ -141,10 +141,10 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
         }
     }
 
-    #region Anit-XST
-    /// 
+    #region Anti-XSRF
+    /// <summary>
     /// PreLoad event handler
-    /// 
+    /// </summary>
     protected void master_Page_PreLoad(object sender, EventArgs e)
     {
         try

@@ -16,7 +16,7 @@ using Jalsano.Framework;
 public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 {
 
-    #region "Private Methodss"
+    #region "Private Methods"
 
     private void CheckLicense()
     {
