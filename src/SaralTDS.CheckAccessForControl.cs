@@ -12,43 +12,43 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
     {
         int iFinYearAccessControl = ((Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Import] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.Insert] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BatchUpdate] == true) || (Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.BulkDelete] == true)) ? 2019 : Convert.ToInt32(SessionHelper.Current.FinYear);
 
-        bool _f = true;
+        bool hasAccess = true;
         if (Convert.ToInt32(SessionHelper.Current.FinYear) >= iFinYearAccessControl)
         {
             #region check extra level of access control
-            string _ACPath = Server.MapPath("~/access.set");
-            if (System.IO.File.Exists(_ACPath))
+            string accessSetPath = Server.MapPath("~/access.set");
+            if (System.IO.File.Exists(accessSetPath))
             {
-                foreach (string s in System.IO.File.ReadAllLines(_ACPath))
+                foreach (string line in System.IO.File.ReadAllLines(accessSetPath))
                 {
-                    string[] _setting = s.Split(new char[] { '^' });
+                    string[] setting = line.Split(new char[] { '^' });
 
-                    if (_setting[0].ToUpper().Trim() == menuFormName.ToUpper().Trim() && _setting[1].ToUpper().Trim() == buttonName.ToUpper().Trim())
+                    if (setting[0].ToUpper().Trim() == menuFormName.ToUpper().Trim() && setting[1].ToUpper().Trim() == buttonName.ToUpper().Trim())
                     {
                         //check for super admin
-                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsSuperAdmin == true)
+                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsSuperAdmin)
                         {
-                            if (_setting[2].Trim() == "1")
-                                _f = true;
+                            if (setting[2].Trim() == "1")
+                                hasAccess = true;
                             else
-                                _f = false;
+                                hasAccess = false;
                             break;
                         }
                         //check for branch admin
-                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsBranchAdmin == true)
+                        if (SessionHelper.Current.AuthenticationService.AuthenticatedUser.IsBranchAdmin)
                         {
-                            if (_setting[3].Trim() == "1")
-                                _f = true;
+                            if (setting[3].Trim() == "1")
+                                hasAccess = true;
                             else
-                                _f = false;
+                                hasAccess = false;
                             break;
                         }
 
                         //check for default admin
-                        if (_setting[4].Trim() == "1")
-                            _f = true;
+                        if (setting[4].Trim() == "1")
+                            hasAccess = true;
                         else
-                            _f = false;
+                            hasAccess = false;
                         break;
 
                     }
@@ -56,12 +56,12 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             }
             else
             {
-                _f = true;
+                hasAccess = true;
             }
             #endregion
 
-            return _f;
+            return hasAccess;
         }
-        return _f;
+        return hasAccess;
     }
 }
