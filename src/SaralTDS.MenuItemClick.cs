@@ -11,9 +11,6 @@ using System.Resources;
 using Jalsano;
 using Jalsano.WebLicense;
 using Jalsano.Security;
-using log4net;
-using log4net.Config;
-using log4net.Repository.Hierarchy;
 using Jalsano.TDS.BusinessObjects;
 
 ///<summary>
