@@ -14,8 +14,7 @@ using Jalsano.Security;
 using Jalsano.TDS.BusinessObjects;
 
 ///<summary>
-///<b>Page Name: <I>SaralTDSWeb.Master</I></b> <br/>
-///<b>Namespace: <i>SaralTDSWeb</I></b> <br/>
+///<b>Page Name: <i>SaralTDS.master</i></b> <br/>
 ///<b>Description: </b>This page is the master page for <i>Saral TDS Utility</i> for all the form types.<br/>
 ///All java-script and style-sheets are defined in this page.<br/>
 ///Page title will be displayed as <i>Form24 / Form26 / Form27 / Form27E return preparation software</i>. <br/>
