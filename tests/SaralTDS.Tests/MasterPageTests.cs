@@ -6,8 +6,8 @@ using Xunit;
 
 namespace SaralTDSTests
 {
-    /// <summary>One test a job (../shared/JOBS.md), driving the real site as a user does.</summary>
-    public class JobTests
+    /// <summary>One test for each thing the master page does, driving the real site as a user does.</summary>
+    public class MasterPageTests
     {
         [Fact]
         public void SignInShowsTheFrame()
