@@ -143,9 +143,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             if (mnuTDS.FindItem("mnuForm26Q") != null && Random_Key != "")
             {
                 mnuParent = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1");
-                mnuParent.Selectable = true;
                 if (mnuParent != null)
                 {
+                    mnuParent.Selectable = true;
                     mnuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1");
                     if (mnuItem != null)
                     {
@@ -156,9 +156,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 }
 
                 mnuParent = mnuTDS.FindItem("mnuForm26Q/mnuQuarter2");
-                mnuParent.Selectable = true;
                 if (mnuParent != null)
                 {
+                    mnuParent.Selectable = true;
                     mnuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter2/mnuDedDetailsF26Q2");
                     if (mnuItem != null)
                     {
@@ -167,9 +167,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 }
 
                 mnuParent = mnuTDS.FindItem("mnuForm26Q/mnuQuarter3");
-                mnuParent.Selectable = true;
                 if (mnuParent != null)
                 {
+                    mnuParent.Selectable = true;
                     mnuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter3/mnuDedDetailsF26Q3");
                     if (mnuItem != null)
                     {
@@ -178,9 +178,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                 }
 
                 mnuParent = mnuTDS.FindItem("mnuForm26Q/mnuQuarter4");
-                mnuParent.Selectable = true;
                 if (mnuParent != null)
                 {
+                    mnuParent.Selectable = true;
                     mnuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter4/mnuDedDetailsF26Q4");
                     if (mnuItem != null)
                     {
@@ -198,9 +198,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     {
                         mnuParent = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1");
 
-                        mnuParent.Selectable = true;
                         if (mnuParent != null)
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1/mnuDedDetailsF27Q1");
                             if (mnuItem != null)
                             {
@@ -211,9 +211,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                         }
 
                         mnuParent = mnuTDS.FindItem("mnuForm27Q/mnuQuarter2");
-                        mnuParent.Selectable = true;
                         if (mnuParent != null)
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter2/mnuDedDetailsF27Q2");
                             if (mnuItem != null)
                             {
@@ -222,9 +222,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                         }
 
                         mnuParent = mnuTDS.FindItem("mnuForm27Q/mnuQuarter3");
-                        mnuParent.Selectable = true;
                         if (mnuParent != null)
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter3/mnuDedDetailsF27Q3");
 
                             if (mnuItem != null)
@@ -235,9 +235,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
 
 
                         mnuParent = mnuTDS.FindItem("mnuForm27Q/mnuQuarter4");
-                        mnuParent.Selectable = true;
                         if (mnuParent != null)
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter4/mnuDedDetailsF27Q4");
                             if (mnuItem != null)
                             {
@@ -427,13 +427,13 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     {
                         mnuParent = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1");
 
-                        mnuParent.Selectable = true;
                         if ((mnuParent != null))
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1");
-                            mnuItem.Selectable = true;
                             if ((mnuItem != null) && Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.IncomeBreakup])
                             {
+                                mnuItem.Selectable = true;
                                 S_mnuDedDetailsF26Q1 = "~/Deduction/DeductionIB.aspx?Form=" + Encrypt_Query_String_Master("Form26", Random_Key) + "&Quarter=" + Encrypt_Query_String_Master("Quarter1", Random_Key);
                             }
                         }
@@ -489,13 +489,13 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     {
                         mnuParent = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1");
 
-                        mnuParent.Selectable = true;
                         if ((mnuParent != null))
                         {
+                            mnuParent.Selectable = true;
                             mnuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1/mnuDedDetailsF27Q1");
-                            mnuItem.Selectable = true;
                             if ((mnuItem != null) && Jalsano.ApplicationHelper.Current.License.Features[SessionHelper.Current.FinancialYear].AccessControls[Jalsano.WebLicense.Access.IncomeBreakup])
                             {
+                                mnuItem.Selectable = true;
                                 S_mnuDedDetailsF27Q1 = "~/Deduction/DeductionIB.aspx?Form=" + Encrypt_Query_String_Master("Form27", Random_Key) + "&Quarter=" + Encrypt_Query_String_Master("Quarter1", Random_Key);
                             }
                         }

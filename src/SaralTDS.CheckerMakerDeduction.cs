@@ -122,9 +122,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     if (mnuTDS.FindItem("mnuForm26Q") != null)
                     {
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
 
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1");
                             if (_DeductionMenuItem != null)
@@ -137,9 +137,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                         }
 
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter2");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter2/mnuDedDetailsF26Q2");
                             if (_DeductionMenuItem != null)
                             {
@@ -148,9 +148,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                             }
                         }
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter3");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter3/mnuDedDetailsF26Q3");
                             if (_DeductionMenuItem != null)
                             {
@@ -159,9 +159,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                             }
                         }
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter4");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm26Q/mnuQuarter4/mnuDedDetailsF26Q4");
                             if (_DeductionMenuItem != null)
                             {
@@ -177,9 +177,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                     if (mnuTDS.FindItem("mnuForm27Q") != null)
                     {
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
 
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter1/mnuDedDetailsF27Q1");
                             if (_DeductionMenuItem != null)
@@ -192,9 +192,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                         }
 
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter2");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter2/mnuDedDetailsF27Q2");
                             if (_DeductionMenuItem != null)
                             {
@@ -203,9 +203,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                             }
                         }
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter3");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter3/mnuDedDetailsF27Q3");
                             if (_DeductionMenuItem != null)
                             {
@@ -214,9 +214,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
                             }
                         }
                         _QuarterMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter4");
-                        _QuarterMenuItem.Selectable = true;
                         if (_QuarterMenuItem != null)
                         {
+                            _QuarterMenuItem.Selectable = true;
                             _DeductionMenuItem = mnuTDS.FindItem("mnuForm27Q/mnuQuarter4/mnuDedDetailsF27Q4");
                             if (_DeductionMenuItem != null)
                             {

@@ -129,6 +129,20 @@ namespace SaralTDSTests
 
             browser.Home(year: "2021");
             Assert.StartsWith("/Deduction/DeductionIB.aspx?Form=", browser.Click("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1").Location);
+
+            // a deduction page or quarter that the access rows or the licence took away leaves the other clicks working
+            site = new Site("", null, "access.set", "F26Q^DeductionDetails^0^1^1\n");
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q, Access.IncomeBreakup);
+            browser = site.Browser();
+            Assert.False(browser.Home().Has("mnuForm26Q/mnuQuarter1/mnuDedDetailsF26Q1"));
+            Assert.Equal("/Company/Branch.aspx", browser.Click("mnuAdministration/mnuBranch").Location);
+
+            site = new Site();
+            site.Host.Grant(FinYear.Fy2019, Access.EPMS26Q, Access.STAFFOPCBI, Access.AuditLogReport);
+            site.Host.Cover(FinYear.Fy2020);
+            browser = site.Browser();
+            Assert.False(browser.Home().Has("mnuForm26Q/mnuQuarter4"));
+            Assert.Equal("/Company/Branch.aspx", browser.Click("mnuAdministration/mnuBranch").Location);
         }
 
         [Fact]
