@@ -1134,9 +1134,9 @@ public partial class SaralTDS : System.Web.UI.MasterPage, ICurrentUser
             Response.Redirect("~/GrievanceAddressal/GrievanceAddressal.aspx");
         }
         }
-        catch(Exception)
+        catch(System.Threading.ThreadAbortException)
         {
-
+            // the abort with which Response.Redirect ends the response; any other error goes on to the error page
         }
         
      }
